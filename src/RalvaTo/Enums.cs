@@ -1,0 +1,8 @@
+namespace Export2WAPRO
+{
+    public enum SourceType
+    {
+        SGT,
+        File
+    }
+}

@@ -54,7 +54,7 @@ namespace Export2WAPRO.Tests
 
 		/// <summary>
 		/// Akcja na osobnym wątku STA; okna modalne, które pokaże, przechodzą przez answer (domyślnie: zamknięcie).
-		/// Zwraca treść każdego okna (komunikat albo tytuł).
+		/// Zwraca treść każdego okna (komunikat albo tytuł i tekst pól RichTextBox).
 		/// </summary>
 		public static List<string> Run(Action action, Action<Form> answer = null)
 		{
@@ -70,7 +70,7 @@ namespace Export2WAPRO.Tests
 					{
 						handled.Add(form);
 						var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-						seen.Add(text != null ? (string)text.GetValue(form) : form.Text);
+						seen.Add(text != null ? (string)text.GetValue(form) : string.Join("\n", new[] { form.Text }.Concat(form.Controls.OfType<RichTextBox>().Select(r => r.Text))));
 						if (answer != null && text == null)
 							answer(form);
 						else
@@ -106,6 +106,7 @@ namespace Export2WAPRO.Tests
 			form.Show();
 			((DbConnection)typeof(frmMain).GetField("_connection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Open();
 			Call(form, "rbSourceSGT_CheckedChanged");
+			form.Get<DateTimePicker>("dtpDataOd").Value = form.Get<DateTimePicker>("dtpDataDo").Value = DateTime.Today;
 			return form;
 		}
 

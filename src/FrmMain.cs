@@ -797,7 +797,7 @@ namespace Export2WAPRO
 			sql += " (IIF([Podmiot] = '!NIEOKREŚLONY!', '', IIF(ISNULL([Podmiot]), '', [Podmiot]))) AS PLAT_KOD_KONTRAHENTA, (IIF([Podmiot] = '!NIEOKREŚLONY!', '', IIF(ISNULL([Nazwa]), '', [Nazwa]))) AS PLAT_NAZWA,";
 			sql += " (IIF([Podmiot] = '!NIEOKREŚLONY!', '', IIF(ISNULL([Nazwa]), '', [Nazwa]))) AS PLAT_NAZWA_PELNA, '' AS PLAT_KOD_POCZTOWY,";
 			sql += " '' AS PLAT_MIEJSCOWOSC, '' AS PLAT_ULICA_LOKAL, IIF(ISNULL([NIP]), '', [NIP]) AS PLAT_NIP, '' AS PLAT_SYMBOL_KRAJU_KONTRAHENTA,";
-			sql += " '' AS PLAT_NAZWA_GRUPY, '0' AS PLAT_RODZAJ, '' AS PLAT_ID_GRUPY, '' AS PLAT_CZY_KONTRAHENT_UE, [Rejestr] AS SYMBOL_KASY, [Numer dokumentu] AS NUMER";
+			sql += " '' AS PLAT_NAZWA_GRUPY, '0' AS PLAT_RODZAJ, '' AS PLAT_ID_GRUPY, '' AS PLAT_CZY_KONTRAHENT_UE, [Rejestr] AS SYMBOL_KASY, [Numer dokumentu] AS NUMER, [Kategoria] AS KATEGORIA";
 			sql += " {1}";
 			sql += " FROM [{0}]";
 			sql += string.Format(" WHERE ([Data operacji] >= #{0}# AND [Data operacji] <= #{1}#)", dataOd.ToString("yyyy-MM-dd"), dataDo.ToString("yyyy-MM-dd"));

@@ -19,6 +19,11 @@ namespace Export2WAPRO.Tests
 	{
 		public const string Connection = "Provider=SQLOLEDB.1;Persist Security Info=True;Data Source=localhost;Initial Catalog=subiekt_test;User ID=subiekt;Password=subiekt";
 
+		/// <summary>
+		/// Odpowiedź na okno modalne inne niż komunikat (można zmienić w trakcie akcji)
+		/// </summary>
+		public static Action<Form> Answer;
+
 		public static void Sql(string sql)
 		{
 			using (var con = new NpgsqlConnection("Host=localhost;Database=subiekt_test;Username=subiekt;Password=subiekt"))
@@ -58,6 +63,7 @@ namespace Export2WAPRO.Tests
 		/// </summary>
 		public static List<string> Run(Action action, Action<Form> answer = null)
 		{
+			Answer = answer;
 			var seen = new List<string>();
 			Exception error = null;
 			var thread = new Thread(() =>
@@ -71,8 +77,8 @@ namespace Export2WAPRO.Tests
 						handled.Add(form);
 						var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 						seen.Add(text != null ? (string)text.GetValue(form) : string.Join("\n", new[] { form.Text }.Concat(form.Controls.OfType<RichTextBox>().Select(r => r.Text))));
-						if (answer != null && text == null)
-							answer(form);
+						if (Answer != null && text == null)
+							Answer(form);
 						else
 							form.Close();
 					}

@@ -26,14 +26,7 @@ namespace Export2WAPRO.Tests
 
 		public static void Sql(string sql)
 		{
-			using (var con = new NpgsqlConnection("Host=localhost;Database=subiekt_test;Username=subiekt;Password=subiekt"))
-			{
-				con.Open();
-				using (var com = new NpgsqlCommand("SET DateStyle TO 'ISO, DMY'; " + sql, con))
-				{
-					com.ExecuteNonQuery();
-				}
-			}
+			Scalar(sql);
 		}
 
 		public static object Scalar(string sql)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -1231,7 +1232,7 @@ namespace Export2WAPRO
 															  WartoscZakupuMarza = "0.00",
 														  };
 							dTemp = default(decimal);
-							decimal.TryParse(dvDataView[nIdx]["WARTOSC"].ToString().Replace(",", "."), out dTemp);
+							decimal.TryParse(dvDataView[nIdx]["WARTOSC"].ToString().Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out dTemp);
 							pozycja.WartosciPozycji.WartoscZakupuNetto = dTemp.ToString().Replace(",", ".");
 							pozycja.WartosciPozycji.WartoscZakupuBrutto = dTemp.ToString().Replace(",", ".");
 							pozycja.WartosciPozycji.WartoscNetto = dTemp.ToString().Replace(",", ".");
@@ -1246,7 +1247,7 @@ namespace Export2WAPRO
 							else
 							{
 								dTemp = default(decimal);
-								decimal.TryParse(dvDataView[nIdx]["WARTOSC_WAL"].ToString().Replace(",", "."), out dTemp);
+								decimal.TryParse(dvDataView[nIdx]["WARTOSC_WAL"].ToString().Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out dTemp);
 								pozycja.WartosciPozycji.WartoscNettoWaluta = dTemp.ToString().Replace(",", ".");
 								pozycja.WartosciPozycji.WartoscBruttoWaluta = dTemp.ToString().Replace(",", ".");
 								pozycja.WartosciPozycji.WartoscZakupuNettoWaluta = dTemp.ToString().Replace(",", ".");
@@ -1340,6 +1341,8 @@ namespace Export2WAPRO
 
 							if (int.Parse(dvDataView[nIdx]["ID_DOKUMENTU_ORYG"].ToString()) == numerBiezact)
 							{
+								if (dokLast == null)
+									continue;
 								if (!formNagl)
 								{
 									var nettoNaglNum = XmlConvert.ToDecimal(dokLast.NaglowekDokumentu.WartosciNaglowka.NettoSprzedazy);
@@ -1359,6 +1362,7 @@ namespace Export2WAPRO
 							else
 							{
 								numerBiezact = (int)dvDataView[nIdx]["ID_DOKUMENTU_ORYG"];
+								dokLast = null;
 
 								var fakturaZaliczkowa = dvDataView[nIdx]["CZY_FAKTURA_ZALICZKOWA"].ToString() == "1" ? "faktura zaliczka" : (dvDataView[nIdx]["CZY_FAKTURA_KONCOWA"].ToString() == "1" ? "f-ra końcowa do zaliczki" : "");
 								var platnOpis = GetFormaPlatnosciInfo((decimal)dvDataView[nIdx]["KURS_WALUTY"],
@@ -1561,8 +1565,8 @@ namespace Export2WAPRO
 													IdGrupy = dvDataView[nIdx]["PLAT_ID_GRUPY"].ToString(),
 													CzyKontrahentUE = (!string.IsNullOrEmpty(dvDataView[nIdx]["PLAT_CZY_KONTRAHENT_UE"].ToString()) && (bool)dvDataView[nIdx]["PLAT_CZY_KONTRAHENT_UE"] ? "1" : "0"),
 													RodzajEwidencji = "1",
-													Odbiorca = dvDataView[nIdx]["PLAT_RODZAJ"].ToString() == "0" || dvDataView[nIdx]["ODB_RODZAJ"].ToString() == "2" ? "1" : "0",
-													Dostawca = dvDataView[nIdx]["PLAT_RODZAJ"].ToString() == "0" || dvDataView[nIdx]["ODB_RODZAJ"].ToString() == "1" ? "1" : "0",
+													Odbiorca = dvDataView[nIdx]["PLAT_RODZAJ"].ToString() == "0" || dvDataView[nIdx]["PLAT_RODZAJ"].ToString() == "2" ? "1" : "0",
+													Dostawca = dvDataView[nIdx]["PLAT_RODZAJ"].ToString() == "0" || dvDataView[nIdx]["PLAT_RODZAJ"].ToString() == "1" ? "1" : "0",
 													IdKlasyfikacji = "22",
 													NazwaKlasyfikacji = "Ogólna"
 												};
@@ -1606,6 +1610,8 @@ namespace Export2WAPRO
 					{
 						if (dokLast != null)
 							docs.Dokumenty.Remove(dokLast);
+						dokLast = null;
+						z.Exported.Remove(numerBiezact);
 						resultLines.Add(new FormatedLine { Header = string.Format("Eksport dokumentu '{0}' ", numDoc), Text = ex.Message, Status = FormatedLine.EStatus.Error });
 					}
 				}

@@ -39,7 +39,8 @@ namespace System.Data.OleDb
 		{
 			sql = Regex.Replace(sql, @"#(\d{4}-\d{2}-\d{2})#", "'$1 00:00:00'");
 			sql = SqlFunctions.Replace(sql, "ISNULL", a => string.Format("({0} IS NULL)", a[0]));
-			sql = SqlFunctions.Replace(sql, "CStr", a => string.Format("CAST({0} AS TEXT)", a[0]));
+			// CStr jak w ACE: separator dziesiętny z ustawień regionalnych
+			sql = SqlFunctions.Replace(sql, "CStr", a => string.Format("REPLACE(CAST({0} AS TEXT), '.', '{1}')", a[0], CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
 			return SqlFunctions.Replace(sql, "DATEDIFF", a => string.Format("CAST(julianday(date({1})) - julianday(date({0})) AS INTEGER)", a[1], a[2]));
 		}
 

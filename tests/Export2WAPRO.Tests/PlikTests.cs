@@ -74,6 +74,7 @@ namespace Export2WAPRO.Tests
 
 			Gui.Run(() =>
 			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pl-PL");
 				var form = Gui.Open();
 				WybierzPlik(form, Plik("raport_kasowy.xlsx"));
 				form.Get<CheckedListBox>("listKasy").Zaznacz("KASA");
@@ -89,6 +90,7 @@ namespace Export2WAPRO.Tests
 			Assert.Equal(new[] { "KP", "KP", "KW" }, dok.Wartosci("TYP_DOKUMENTU"));
 			var naglowki = numery.Select(x => dok.Dokument(x)).ToList();
 			Assert.Equal(new[] { "100.5", "20", "40" }, naglowki.Select(x => x.Pole("BRUTTO_SPRZEDAZY")));
+			Assert.Equal(new[] { "100.5", "20", "40" }, dok.Wartosci("WARTOSC_BRUTTO"));
 			Assert.Equal(new[] { 0, 2, 1 }.Select(x => ((int)(new DateTime(2026, 3, 10 + x) - new DateTime(1800, 12, 28)).TotalDays).ToString()), naglowki.Select(x => x.Pole("DATA_WYSTAWIENIA")));
 			Assert.Equal(new[] { "Wpłata", "Utarg", "Zakup" }, naglowki.Select(x => x.Pole("OPIS")));
 			Assert.Equal(new[] { "Sprzedaż", "Utarg", "Zakupy" }, naglowki.Select(x => x.Element("POLA_DODATKOWE").Element("POLE2").Pole("WARTOSC_POLA")));

@@ -97,7 +97,8 @@ namespace Export2WAPRO.Tests
 				+ Dane.Dok(2, 6, 0, 0, "KFS 1/2026") + Dane.Pozycje(2) + "UPDATE dok__Dokument SET dok_DoDokNrPelny = 'FS 1/2026' WHERE dok_Id = 2;"
 				+ Dane.Dok(3, 21, 0, 0, "PA 1/2026") + Dane.Pozycje(3)
 				+ Dane.Fin(11, 17, "KP 1/2026", 50) + Dane.Fin(12, 18, "KW 1/2026", 20, transfer: true)
-				+ Dane.Fin(13, 19, "", 300) + Dane.Fin(14, 20, "", 40));
+				+ Dane.Fin(13, 19, "", 300) + Dane.Fin(14, 20, "", 40)
+				+ "UPDATE dok__Dokument SET dok_PlatnikAdreshId = 101 WHERE dok_Id = 1; UPDATE kh__Kontrahent SET kh_Rodzaj = CASE kh_Id WHEN 5 THEN 1 ELSE 2 END;");
 			var katalog = Dane.Katalog();
 
 			Gui.Run(() =>
@@ -126,6 +127,8 @@ namespace Export2WAPRO.Tests
 			var kontrahenci = dok.Descendants("KONTRAHENT").ToDictionary(x => x.Pole("ID_KONTRAHENTA"), x => x.Pole("NAZWA_KLASYFIKACJI"));
 			Assert.Equal("Detalista", kontrahenci["999999998"]);
 			Assert.Equal("Podmiot", kontrahenci["999999999"]);
+			var platnik = dok.Descendants("KONTRAHENT").Single(x => x.Pole("ID_KONTRAHENTA") == "101");
+			Assert.Equal(new[] { "1", "0" }, new[] { platnik.Pole("ODBIORCA"), platnik.Pole("DOSTAWCA") });
 		}
 
 		[Fact]
@@ -183,8 +186,8 @@ namespace Export2WAPRO.Tests
 		public void SummaryShowsCountsAndLinesAndAFailedDocumentDoesNotStopOthers()
 		{
 			Gui.Reset();
-			Gui.Sql(Dane.Podstawa + Dane.Dok(1, 2, 0, 0, "FS 1/2026") + Dane.Pozycje(1) + Dane.Dok(2, 2, 0, 0, "FS 2/2026")
-				+ "INSERT INTO dok_Pozycja (ob_Id, ob_DokHanId, ob_TowId, ob_VatProc, ob_WartNetto, ob_WartVat, ob_WartBrutto) VALUES (21, 2, 1, 23, NULL, 23, 123);");
+			Gui.Sql(Dane.Podstawa + Dane.Dok(1, 2, 0, 0, "FS 1/2026") + Dane.Pozycje(1) + Dane.Dok(2, 2, 0, 0, "FS 2/2026") + Dane.Pozycje(2)
+				+ Dane.Dok(3, 2, 0, 0, "FS 3/2026") + Dane.Pozycje(3) + "UPDATE dok__Dokument SET dok_WalutaKurs = NULL WHERE dok_Id = 2; UPDATE dok_Pozycja SET ob_WartNetto = NULL WHERE ob_Id = 32;");
 			var katalog = Dane.Katalog();
 
 			var dialogs = Gui.Run(() =>
@@ -199,10 +202,14 @@ namespace Export2WAPRO.Tests
 			Assert.Equal("Eksport danych do formatu systemu WAPRO.", linie[1]);
 			Assert.StartsWith("Katalog eksportu: '" + katalog, linie[2]);
 			Assert.Contains("Ostrzeżeń: 0", linie);
-			Assert.Contains("Błędów: 1", linie);
+			Assert.Contains("Błędów: 2", linie);
 			Assert.Contains(linie, x => x.StartsWith("Eksport dokumentu 'FS 2/2026' "));
+			Assert.Contains(linie, x => x.StartsWith("Eksport dokumentu 'FS 3/2026' "));
 			Assert.Contains(linie, x => x.StartsWith("Eksport dokumentów Zapisano plik: "));
-			Assert.Equal(new[] { "FS 1/2026" }, Dane.Plik(katalog, "dok_*.xml").Wartosci("NUMER"));
+			var dok = Dane.Plik(katalog, "dok_*.xml");
+			Assert.Equal(new[] { "FS 1/2026" }, dok.Wartosci("NUMER"));
+			Assert.Equal(2, dok.Descendants("POZYCJA_DOKUMENTU").Count());
+			Assert.Equal("100", Gui.Scalar("SELECT string_agg(dok_StatusKsieg::text, '' ORDER BY dok_Id) FROM dok__Dokument"));
 		}
 	}
 }

@@ -149,34 +149,34 @@ namespace Export2WAPRO
 
 		private List<ModelKasa> PobierzKasy(SourceType source)
 		{
-			var listaMag = new List<ModelKasa>();
+			var listaKas = new List<ModelKasa>();
 
 			if (source == SourceType.SGT)
-				listaMag = PobierzKasySGT();
+				listaKas = PobierzKasySGT();
 			else if (source == SourceType.File)
-				listaMag = PobierzKasyFile(rbSourceFile.Tag.ToString());
+				listaKas = PobierzKasyFile(rbSourceFile.Tag.ToString());
 
-			return listaMag;
+			return listaKas;
 		}
 
 		private List<ModelRachunekFirmy> PobierzRachunkiFirmowe(SourceType source)
 		{
-			var listaMag = new List<ModelRachunekFirmy>();
+			var listaRach = new List<ModelRachunekFirmy>();
 
 			if (source == SourceType.SGT)
-				listaMag = PobierzRachunkiFirmoweSGT();
+				listaRach = PobierzRachunkiFirmoweSGT();
 
-			return listaMag;
+			return listaRach;
 		}
 
 		private List<ModelGrupaKh> PobierzGrupyKontrahentow(SourceType source)
 		{
-			var listaMag = new List<ModelGrupaKh>();
+			var listaGrup = new List<ModelGrupaKh>();
 
 			if (source == SourceType.SGT)
-				listaMag = PobierzGrupyKontrahentowSGT();
+				listaGrup = PobierzGrupyKontrahentowSGT();
 
-			return listaMag;
+			return listaGrup;
 		}
 
 		private List<ModelMagazyn> PobierzMagazynySGT()
@@ -217,7 +217,7 @@ namespace Export2WAPRO
 
 		private List<ModelRachunekFirmy> PobierzRachunkiFirmoweSGT()
 		{
-			var listaMag = new List<ModelRachunekFirmy>();
+			var listaRach = new List<ModelRachunekFirmy>();
 
 			using (var com = new OleDbCommand("", _connection))
 			{
@@ -225,7 +225,7 @@ namespace Export2WAPRO
 				OleDbDataReader reader = com.ExecuteReader();
 				while (reader.Read())
 				{
-					listaMag.Add(new ModelRachunekFirmy
+					listaRach.Add(new ModelRachunekFirmy
 					{
 						Id = reader.GetInt32(0).ToString(),
 						Bank = reader.GetString(1),
@@ -235,12 +235,12 @@ namespace Export2WAPRO
 				reader.Close();
 			}
 
-			return listaMag;
+			return listaRach;
 		}
 
 		private List<ModelGrupaKh> PobierzGrupyKontrahentowSGT()
 		{
-			var listaMag = new List<ModelGrupaKh>();
+			var listaGrup = new List<ModelGrupaKh>();
 
 			using (var com = new OleDbCommand("", _connection))
 			{
@@ -248,12 +248,12 @@ namespace Export2WAPRO
 				OleDbDataReader reader = com.ExecuteReader();
 				while (reader.Read())
 				{
-					listaMag.Add(new ModelGrupaKh { Id = reader.GetInt32(0).ToString(), Nazwa = reader.GetString(1) });
+					listaGrup.Add(new ModelGrupaKh { Id = reader.GetInt32(0).ToString(), Nazwa = reader.GetString(1) });
 				}
 				reader.Close();
 			}
 
-			return listaMag;
+			return listaGrup;
 		}
 
 		private List<ModelKasa> PobierzKasyFile(string filePath)
@@ -879,10 +879,10 @@ namespace Export2WAPRO
 				return;
 			}
 
-			var programme = new ProgramParameters(_connection);
-			programme.Read();
+			var parametry = new ProgramParameters(_connection);
+			parametry.Read();
 
-			if (!Directory.Exists(programme.Katalog))
+			if (!Directory.Exists(parametry.Katalog))
 			{
 				MessageBox.Show(this, "Nie wskazano w parametrach programu poprawnego katalogu do zapisu eksportownych danych.", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
@@ -960,7 +960,7 @@ namespace Export2WAPRO
 			var dataEx = DateTime.Now;
 
 			// katalog eksportu
-			var destFold = Path.Combine(programme.Katalog, string.Format("Export2WAPRO_{0}", dataEx.ToString("yyyyMMdd_HHmmss")));
+			var destFold = Path.Combine(parametry.Katalog, string.Format("Export2WAPRO_{0}", dataEx.ToString("yyyyMMdd_HHmmss")));
 			Directory.CreateDirectory(destFold);
 			if (!Directory.Exists(destFold))
 			{
@@ -1099,7 +1099,7 @@ namespace Export2WAPRO
 			foreach (ComboItem item in listDokumenty.CheckedItems)
 			{
 				var IDTyp = (int)item.Value;
-				zestawy[IDTyp - 1] = PobierzZestaw(source, IDTyp, dataOd, dataDo, idMagazynow, idKas, idRach, expDok, programme.DetalistaPAi, programme.DetalistaFS, programme.PrzedrostekSGT);
+				zestawy[IDTyp - 1] = PobierzZestaw(source, IDTyp, dataOd, dataDo, idMagazynow, idKas, idRach, expDok, parametry.DetalistaPAi, parametry.DetalistaFS, parametry.PrzedrostekSGT);
 			}
 			foreach (var z in zestawy)
 			{
@@ -1118,7 +1118,7 @@ namespace Export2WAPRO
 				myProgressBar.Visible = true;
 				panelWait.Refresh();
 
-				var numerBiezact = 0;
+				var idBiezacy = 0;
 				ModelDokument dokLast = null;
 				for (var nIdx = 0; nIdx < dvDataView.Count; ++nIdx)
 				{
@@ -1331,15 +1331,15 @@ namespace Export2WAPRO
 							var idPlatnika = dvDataView[nIdx]["ID_PLATNIKA"] != null && !Convert.IsDBNull(dvDataView[nIdx]["ID_PLATNIKA"]) ? dvDataView[nIdx]["ID_PLATNIKA"].ToString() : string.Empty;
 
 							var formNagl = dvDataView[nIdx]["WART_FROM_DOK"].ToString() == "1";
-							Nullable<bool> koparzyste = dvDataView[nIdx]["ODB_OSOBA"] != null && !Convert.IsDBNull(dvDataView[nIdx]["ODB_OSOBA"]) ? Convert.ToBoolean(dvDataView[nIdx]["ODB_OSOBA"]) : false;
-							Nullable<bool> platparagon = dvDataView[nIdx]["PLAT_OSOBA"] != null && !Convert.IsDBNull(dvDataView[nIdx]["PLAT_OSOBA"]) ? (bool?)Convert.ToBoolean(dvDataView[nIdx]["PLAT_OSOBA"]) : false;
+							Nullable<bool> odbOsoba = dvDataView[nIdx]["ODB_OSOBA"] != null && !Convert.IsDBNull(dvDataView[nIdx]["ODB_OSOBA"]) ? Convert.ToBoolean(dvDataView[nIdx]["ODB_OSOBA"]) : false;
+							Nullable<bool> platOsoba = dvDataView[nIdx]["PLAT_OSOBA"] != null && !Convert.IsDBNull(dvDataView[nIdx]["PLAT_OSOBA"]) ? (bool?)Convert.ToBoolean(dvDataView[nIdx]["PLAT_OSOBA"]) : false;
 
 							if (idKontrahenta == "0")
 								idKontrahenta = "999999998";
 							if (idPlatnika == "0")
 								idPlatnika = "999999998";
 
-							if (int.Parse(dvDataView[nIdx]["ID_DOKUMENTU_ORYG"].ToString()) == numerBiezact)
+							if (int.Parse(dvDataView[nIdx]["ID_DOKUMENTU_ORYG"].ToString()) == idBiezacy)
 							{
 								if (dokLast == null)
 									continue;
@@ -1361,7 +1361,7 @@ namespace Export2WAPRO
 							}
 							else
 							{
-								numerBiezact = (int)dvDataView[nIdx]["ID_DOKUMENTU_ORYG"];
+								idBiezacy = (int)dvDataView[nIdx]["ID_DOKUMENTU_ORYG"];
 								dokLast = null;
 
 								var fakturaZaliczkowa = dvDataView[nIdx]["CZY_FAKTURA_ZALICZKOWA"].ToString() == "1" ? "faktura zaliczka" : (dvDataView[nIdx]["CZY_FAKTURA_KONCOWA"].ToString() == "1" ? "f-ra końcowa do zaliczki" : "");
@@ -1539,10 +1539,10 @@ namespace Export2WAPRO
 									kontr.IdKlasyfikacji = "24";
 									kontr.NazwaKlasyfikacji = "Detalista";
 								}
-								else if (koparzyste != null)
+								else if (odbOsoba != null)
 								{
-									kontr.IdKlasyfikacji = (bool)koparzyste ? "24" : "23";
-									kontr.NazwaKlasyfikacji = (bool)koparzyste ? "Detalista" : "Podmiot";
+									kontr.IdKlasyfikacji = (bool)odbOsoba ? "24" : "23";
+									kontr.NazwaKlasyfikacji = (bool)odbOsoba ? "Detalista" : "Podmiot";
 								}
 								docs.Kontrahenci.Add(kontr);
 							}
@@ -1575,10 +1575,10 @@ namespace Export2WAPRO
 									kontr.IdKlasyfikacji = "24";
 									kontr.NazwaKlasyfikacji = "Detalista";
 								}
-								else if (platparagon != null)
+								else if (platOsoba != null)
 								{
-									kontr.IdKlasyfikacji = (bool)platparagon ? "24" : "23";
-									kontr.NazwaKlasyfikacji = (bool)platparagon ? "Detalista" : "Podmiot";
+									kontr.IdKlasyfikacji = (bool)platOsoba ? "24" : "23";
+									kontr.NazwaKlasyfikacji = (bool)platOsoba ? "Detalista" : "Podmiot";
 								}
 								docs.Kontrahenci.Add(kontr);
 							}
@@ -1611,7 +1611,7 @@ namespace Export2WAPRO
 						if (dokLast != null)
 							docs.Dokumenty.Remove(dokLast);
 						dokLast = null;
-						z.Exported.Remove(numerBiezact);
+						z.Exported.Remove(idBiezacy);
 						resultLines.Add(new FormatedLine { Header = string.Format("Eksport dokumentu '{0}' ", numDoc), Text = ex.Message, Status = FormatedLine.EStatus.Error });
 					}
 				}
@@ -1656,7 +1656,7 @@ namespace Export2WAPRO
 			foreach (ComboItem item in listDokumenty.CheckedItems)
 			{
 				var IDTyp = (int)item.Value;
-				zestawyRP[IDTyp - 1] = PobierzZestawReport(source, IDTyp, dataOdR, dataDoR, idMagazynow, idKas, programme.PrzedrostekSGT);
+				zestawyRP[IDTyp - 1] = PobierzZestawReport(source, IDTyp, dataOdR, dataDoR, idMagazynow, idKas, parametry.PrzedrostekSGT);
 			}
 
 			foreach (var z in zestawyRP)
@@ -1730,49 +1730,49 @@ namespace Export2WAPRO
 
 		private ModelFormaPlatnosci GetFormaPlatnosci(decimal kursWaluty, decimal kwWartosc, decimal kwDoZaplaty, decimal kwGotowka, decimal kwKarta, decimal kwKredyt, decimal kwPrzelew, decimal kwGotowkaPrzedplata, decimal kwPrzelewPrzedplata)
 		{
-			var frm = new ModelFormaPlatnosci();
+			var forma = new ModelFormaPlatnosci();
 			if (Math.Round(kwGotowka * kursWaluty, 2) == kwWartosc)
 			{
-				frm.Nazwa = "gotówka";
-				frm.Id = "1";
+				forma.Nazwa = "gotówka";
+				forma.Id = "1";
 			}
 			else if (Math.Round(kwDoZaplaty * kursWaluty, 2) == kwWartosc)
 			{
-				frm.Nazwa = "przelew";
-				frm.Id = "3";
+				forma.Nazwa = "przelew";
+				forma.Id = "3";
 			}
 			else if (Math.Round(kwKarta * kursWaluty, 2) == kwWartosc)
 			{
-				frm.Nazwa = "karta kredytowa";
-				frm.Id = "2";
+				forma.Nazwa = "karta kredytowa";
+				forma.Id = "2";
 			}
 			else if (Math.Round(kwKredyt * kursWaluty, 2) == kwWartosc)
 			{
-				frm.Nazwa = "sprzedaż ratalna";
-				frm.Id = "10";
+				forma.Nazwa = "sprzedaż ratalna";
+				forma.Id = "10";
 			}
 			else if (Math.Round(kwPrzelew * kursWaluty, 2) == kwWartosc)
 			{
-				frm.Nazwa = "przedpłata";
-				frm.Id = "6";
+				forma.Nazwa = "przedpłata";
+				forma.Id = "6";
 			}
 			else if (Math.Round(kwGotowkaPrzedplata * kursWaluty, 2) == kwWartosc)
 			{
-				frm.Nazwa = "przedpłata";
-				frm.Id = "6";
+				forma.Nazwa = "przedpłata";
+				forma.Id = "6";
 			}
 			else if (Math.Round(kwPrzelewPrzedplata * kursWaluty, 2) == kwWartosc)
 			{
-				frm.Nazwa = "przedpłata";
-				frm.Id = "6";
+				forma.Nazwa = "przedpłata";
+				forma.Id = "6";
 			}
 			else
 			{
-				frm.Nazwa = "mieszana";
-				frm.Id = "100";
+				forma.Nazwa = "mieszana";
+				forma.Id = "100";
 			}
 
-			return frm;
+			return forma;
 		} //GetFormaPlatnosci
 
 		private string GetFormaPlatnosciInfo(decimal kursWaluty, decimal kwWartosc, decimal kwDoZaplaty, decimal kwGotowka, decimal kwKarta, decimal kwKredyt, decimal kwPrzelew, decimal kwGotowkaPrzedplata, decimal kwPrzelewPrzedplata)

@@ -1109,7 +1109,7 @@ namespace Export2WAPRO
 				var dvDataView = z.dvDataView;
 
 				var dMax = (decimal)myProgressBar.Maximum;
-				var dCount = (decimal)dvDataView.Count == 0 ? 1 : (decimal)dvDataView.Count;
+				var dCount = dvDataView.Count == 0 ? 1 : (decimal)dvDataView.Count;
 				decimal dPos;
 				var fStep = dMax / dCount;
 
@@ -1231,7 +1231,6 @@ namespace Export2WAPRO
 															  WartoscBruttoBezKosztow = "0.00",
 															  WartoscZakupuMarza = "0.00",
 														  };
-							dTemp = default(decimal);
 							decimal.TryParse(dvDataView[nIdx]["WARTOSC"].ToString().Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out dTemp);
 							pozycja.WartosciPozycji.WartoscZakupuNetto = dTemp.ToString().Replace(",", ".");
 							pozycja.WartosciPozycji.WartoscZakupuBrutto = dTemp.ToString().Replace(",", ".");
@@ -1246,7 +1245,6 @@ namespace Export2WAPRO
 							}
 							else
 							{
-								dTemp = default(decimal);
 								decimal.TryParse(dvDataView[nIdx]["WARTOSC_WAL"].ToString().Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out dTemp);
 								pozycja.WartosciPozycji.WartoscNettoWaluta = dTemp.ToString().Replace(",", ".");
 								pozycja.WartosciPozycji.WartoscBruttoWaluta = dTemp.ToString().Replace(",", ".");
@@ -1332,7 +1330,7 @@ namespace Export2WAPRO
 
 							var formNagl = dvDataView[nIdx]["WART_FROM_DOK"].ToString() == "1";
 							Nullable<bool> odbOsoba = dvDataView[nIdx]["ODB_OSOBA"] != null && !Convert.IsDBNull(dvDataView[nIdx]["ODB_OSOBA"]) ? Convert.ToBoolean(dvDataView[nIdx]["ODB_OSOBA"]) : false;
-							Nullable<bool> platOsoba = dvDataView[nIdx]["PLAT_OSOBA"] != null && !Convert.IsDBNull(dvDataView[nIdx]["PLAT_OSOBA"]) ? (bool?)Convert.ToBoolean(dvDataView[nIdx]["PLAT_OSOBA"]) : false;
+							Nullable<bool> platOsoba = dvDataView[nIdx]["PLAT_OSOBA"] != null && !Convert.IsDBNull(dvDataView[nIdx]["PLAT_OSOBA"]) ? Convert.ToBoolean(dvDataView[nIdx]["PLAT_OSOBA"]) : false;
 
 							if (idKontrahenta == "0")
 								idKontrahenta = "999999998";
@@ -1669,7 +1667,7 @@ namespace Export2WAPRO
 					continue;
 
 				var dMax = (decimal)myProgressBar.Maximum;
-				var dCount = (decimal)dvDataView.Count == 0 ? 1 : (decimal)dvDataView.Count;
+				var dCount = dvDataView.Count == 0 ? 1 : (decimal)dvDataView.Count;
 				decimal dPos;
 				var fStep = dMax / dCount;
 

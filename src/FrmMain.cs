@@ -117,7 +117,7 @@ namespace Export2WAPRO
 				MessageBox.Show(this, "Wystąpił błąd.\n" + ex.Message, "Błąd krytyczny", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				Close();
 			}
-		} //FrmMain_Load
+		} //FrmMainLoad
 
 		private void FrmMainFormClosed(object sender, FormClosedEventArgs e)
 		{
@@ -135,7 +135,7 @@ namespace Export2WAPRO
 					_connection.Close();
 				_connection.Dispose();
 			}
-		} //FrmMain_FormClosed
+		} //FrmMainFormClosed
 
 		private List<ModelMagazyn> PobierzMagazyny(SourceType source)
 		{

@@ -23,7 +23,7 @@ namespace Export2WAPRO
 			InitializeComponent();
 
 			var st = A_Connection.ConnectionString;
-			if (!st[st.Length - 1].Equals(";"))
+			if (!st[st.Length - 1].Equals(';'))
 			{
 				st += ";";
 			}
@@ -271,8 +271,9 @@ namespace Export2WAPRO
 					{
 						while (myReader.Read())
 						{
-							if (!listaKas.Any(x => x.Id == myReader.GetString(0)))
-								listaKas.Add(new ModelKasa { Id = myReader.GetString(0), Symbol = myReader.GetString(0) });
+							var rejestr = Convert.ToString(myReader.GetValue(0));
+							if (rejestr != string.Empty && !listaKas.Any(x => x.Id == rejestr))
+								listaKas.Add(new ModelKasa { Id = rejestr, Symbol = rejestr });
 						}
 						myReader.Close();
 					}
@@ -2070,8 +2071,9 @@ namespace Export2WAPRO
 					{
 						while (myReader.Read())
 						{
-							if (!lista.Contains(myReader.GetString(0)))
-								lista.Add(myReader.GetString(0));
+							var rejestr = Convert.ToString(myReader.GetValue(0));
+							if (rejestr != string.Empty && !lista.Contains(rejestr))
+								lista.Add(rejestr);
 						}
 						myReader.Close();
 					}
